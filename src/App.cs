@@ -1,0 +1,13 @@
+using Monkeys.Views;
+using Xamarin.Forms;
+
+namespace Monkeys
+{
+    public class App : Application
+    {
+        public App()
+        {
+            MainPage = new MonkeysPage();
+        }
+    }
+}
