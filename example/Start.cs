@@ -25,7 +25,7 @@ void Print()
 {
     foreach (var grid in grids)
     {
-        Console.Write(grid.IsVisible ? $"{grid.HeightRequest} high:" : "hidden");
+        Console.Write($"grid {grids.IndexOf(grid) + 1}: " + (grid.IsVisible ? $"{grid.HeightRequest} high:" : "hidden"));
         foreach (SfShimmer view in grid.GetVisualContainer().Children)
             Console.Write($" {((Monkey)view.BindingContext).Name} ({((SfAvatarView)((Grid)view.Content).Children[0]).ContentType}{(view.IsActive ? ", shimmering" : "")})");
         Console.WriteLine();
