@@ -18,8 +18,7 @@ namespace Monkeys.Views
         public MonkeysPage()
         {
             InitializeComponent();
-            ViewModels.MonkeysViewModel viewModel = new ViewModels.MonkeysViewModel(true);
-            BindingContext = viewModel;
+            BindingContext = new MonkeysViewModel(true);
             participantsContainer = monkeyList1.GetVisualContainer();
             checkInContainer = monkeyList2.GetVisualContainer();
             participantsContainer.PropertyChanged += ParticipantsContainer_PropertyChanged;
